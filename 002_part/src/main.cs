@@ -17,7 +17,7 @@ namespace Barcode_maker_faster
             var ent = System.Reflection.Assembly.GetEntryAssembly();
             if (ent != null)
                 __dirname = ent.Location;
-            __dirname = __dirname.Remove(__dirname.LastIndexOf("\\"));
+            __dirname = __dirname.Remove(__dirname.LastIndexOf(Path.DirectorySeparatorChar));
 
             bool debug = true;
 
@@ -57,7 +57,7 @@ namespace Barcode_maker_faster
 
             //setting.iniの読み込み
 
-            string settingFilePath = __dirname + "\\setting.ini";
+            string settingFilePath = __dirname + "/setting.ini";
             if (File.Exists(settingFilePath))
             {
                 IEnumerable<string> TextLines = File.ReadLines(settingFilePath);
@@ -275,7 +275,7 @@ namespace Barcode_maker_faster
                     case 1:
                         if (args[0] == "version" || args[0] == "VERSION")
                         {
-                            Console.WriteLine("");
+                            Console.WriteLine(ent.GetName().Version);
                         }
                         else
                         {
@@ -489,21 +489,21 @@ namespace Barcode_maker_faster
                                                     }
 
 
-                                                    if (!Directory.Exists(__dirname + "\\save"))
+                                                    if (!Directory.Exists(__dirname + "/save"))
                                                     {
-                                                        Directory.CreateDirectory(__dirname + "\\save");
+                                                        Directory.CreateDirectory(__dirname + "/save");
                                                     }
                                                     if (img_format == "JPEG")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                                                     }
                                                     else if (img_format == "PNG")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
                                                     }
                                                     else if (img_format == "BMP")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                                                     }
                                                     else
                                                     {
@@ -672,21 +672,21 @@ namespace Barcode_maker_faster
                                                     }
 
 
-                                                    if (!Directory.Exists(__dirname + "\\save"))
+                                                    if (!Directory.Exists(__dirname + "/save"))
                                                     {
-                                                        Directory.CreateDirectory(__dirname + "\\save");
+                                                        Directory.CreateDirectory(__dirname + "/save");
                                                     }
                                                     if (img_format == "JPEG")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                                                     }
                                                     else if (img_format == "PNG")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
                                                     }
                                                     else if (img_format == "BMP")
                                                     {
-                                                        barcode.Save(__dirname + "\\save\\" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                                                     }
                                                     else
                                                     {

@@ -17,7 +17,7 @@ internal class Program
 		}
 
 		// パス部分を切り出す
-		path = path.Remove(path.LastIndexOf("\\"));
+		path = path.Remove(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 		//////////////////////////////////////////////////////////////////////////////
 
 		bool S_DEBUG = true;
@@ -67,7 +67,7 @@ internal class Program
 		int JAN13_LEFT_NUM_ROW = 5;
 		int JAN13_RIGHT_NUM_ROW = 5;
 
-		string setting_path = path + @"\setting.ini";
+		string setting_path = path + @"/setting.ini";
 
 		bool isSuccess = false;
 
@@ -377,7 +377,7 @@ internal class Program
 				case 1:
 					if (args[0] == "version" || args[0] == "VERSION")
 					{
-						Console.WriteLine();
+						Console.WriteLine(asm.GetName().Version);
 					}
 					else
 					{
@@ -582,22 +582,22 @@ internal class Program
 
 								//保存
 								//保存フォルダの作成
-								if (System.IO.Directory.Exists(path + @"\" + "save") != true)
+								if (System.IO.Directory.Exists(path + @"/" + "save") != true)
 								{
-									System.IO.Directory.CreateDirectory(path + @"\" + "save");
+									System.IO.Directory.CreateDirectory(path + @"/" + "save");
 								}
 
 								if (FILE_FORMAT == "JPEG")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+									bm.Save(path + @"/save/" + args[1] + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 								}
 								else if (FILE_FORMAT == "PNG")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".png", System.Drawing.Imaging.ImageFormat.Png);
+									bm.Save(path + @"/save/" + args[1] + ".png", System.Drawing.Imaging.ImageFormat.Png);
 								}
 								else if (FILE_FORMAT == "BMP")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+									bm.Save(path + @"/save/" + args[1] + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
 								}
 								else
 								{
@@ -773,22 +773,22 @@ internal class Program
 
 								//保存
 								//保存フォルダの作成
-								if (System.IO.Directory.Exists(path + @"\" + "save") != true)
+								if (System.IO.Directory.Exists(path + @"/" + "save") != true)
 								{
-									System.IO.Directory.CreateDirectory(path + @"\" + "save");
+									System.IO.Directory.CreateDirectory(path + @"/" + "save");
 								}
 
 								if (FILE_FORMAT == "JPEG")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+									bm.Save(path + @"/save/" + args[1] + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 								}
 								else if (FILE_FORMAT == "PNG")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".png", System.Drawing.Imaging.ImageFormat.Png);
+									bm.Save(path + @"/save/" + args[1] + ".png", System.Drawing.Imaging.ImageFormat.Png);
 								}
 								else if (FILE_FORMAT == "BMP")
 								{
-									bm.Save(path + @"\save\" + args[1] + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+									bm.Save(path + @"/save/" + args[1] + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
 								}
 								else
 								{
