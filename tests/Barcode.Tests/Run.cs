@@ -15,11 +15,12 @@ public class Run
 
     public static string Exe(string program) => Path.GetFullPath(Built(program));
 
-    // settings: "KEY=VALUE" lines that replace the shipped setting.ini's; null starts with no setting.ini
+    // settings: "KEY=VALUE" lines that replace the shipped setting.ini's; withIni: false starts with no setting.ini
     public static Run Start(string program, string[] args, string input = "", string[]? settings = null, bool withIni = true)
     {
         var run = new Run { Dir = Directory.CreateTempSubdirectory("barcode").FullName };
-        File.Copy(Exe(program), Path.Combine(run.Dir, program + ".exe"));
+        var exe = Path.Combine(run.Dir, program + ".exe");
+        File.Copy(Exe(program), exe);
         if (withIni)
         {
             var lines = File.ReadAllLines(Path.GetFullPath(Built("setting.ini"))).ToList();
@@ -32,13 +33,13 @@ public class Run
         }
 
         var start = new ProcessStartInfo("mono") { RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = Path.GetTempPath() };
-        start.ArgumentList.Add(Path.Combine(run.Dir, program + ".exe"));
+        start.ArgumentList.Add(exe);
         foreach (var arg in args) start.ArgumentList.Add(arg);
         start.Environment["LANG"] = "C.UTF-8";
         using var process = Process.Start(start)!;
+        var output = process.StandardOutput.ReadToEndAsync();
         process.StandardInput.Write(input);
         process.StandardInput.Close();
-        var output = process.StandardOutput.ReadToEndAsync();
         if (!process.WaitForExit(60000))
         {
             process.Kill(true);
