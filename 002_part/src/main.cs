@@ -303,13 +303,17 @@ namespace Barcode_maker_faster
                             switch (beforeInputCodeLength)
                             {
                                 case 7:
+                                case 8:
                                 case 12:
+                                case 13:
 
                                     beforeInputCodeLength = args[2].Length;
                                     switch (beforeInputCodeLength)
                                     {
                                         case 7:
+                                        case 8:
                                         case 12:
+                                        case 13:
 
                                             //ここから本文
 
@@ -322,7 +326,7 @@ namespace Barcode_maker_faster
 
                                             for (long GetCode = start_num; GetCode <= end_num; GetCode++)
                                             {
-                                                InputCode = GetCode * 10;
+                                                InputCode = beforeInputCodeLength == 7 || beforeInputCodeLength == 12 ? GetCode * 10 : GetCode;
                                                 InputCodeArray[14] = InputCode / 10000000000000;
                                                 InputCodeArray[13] = InputCode % 10000000000000 / 1000000000000;
                                                 InputCodeArray[12] = InputCode % 1000000000000 / 100000000000;
@@ -370,7 +374,7 @@ namespace Barcode_maker_faster
                                                             {
                                                                 Console.WriteLine("入力されたバーコードはチェックデジットが一致しません\n出力しますか？(Y/N)");
                                                                 string check_yn = Console.ReadLine();
-                                                                if (check_yn == "N" || check_yn == "n" || check_yn == "no" || check_yn == "NO")
+                                                                if (check_yn == null || check_yn == "N" || check_yn == "n" || check_yn == "no" || check_yn == "NO")
                                                                 {
                                                                     return;
                                                                 }
@@ -509,6 +513,7 @@ namespace Barcode_maker_faster
                                                     {
                                                         Console.WriteLine("指定されたフォーマットが不明です。\nこのソフトではJPEG/PNG/BMPのみ使用可能です");
                                                         Struct_WriteLineAndExit();
+                                                        return;
                                                     }
 
                                                     barcode.Dispose();
@@ -537,7 +542,7 @@ namespace Barcode_maker_faster
                                                             {
                                                                 Console.WriteLine("入力されたバーコードはチェックデジットが一致しません\n出力しますか？(Y/N)");
                                                                 string check_yn = Console.ReadLine();
-                                                                if (check_yn == "N" || check_yn == "n" || check_yn == "no" || check_yn == "NO")
+                                                                if (check_yn == null || check_yn == "N" || check_yn == "n" || check_yn == "no" || check_yn == "NO")
                                                                 {
                                                                     return;
                                                                 }
@@ -692,6 +697,7 @@ namespace Barcode_maker_faster
                                                     {
                                                         Console.WriteLine("指定されたフォーマットが不明です。\nこのソフトではJPEG/PNG/BMPのみ使用可能です");
                                                         Struct_WriteLineAndExit();
+                                                        return;
                                                     }
 
                                                     barcode.Dispose();

@@ -28,6 +28,10 @@ public class BarcodeMakeTests
         Assert.Contains("出力しますか？(Y/N)", no.Output);
         Assert.Empty(no.Images);
 
+        var endOfInput = Run.Start(Make, ["JAN", "49123457"]);
+        Assert.Contains("出力しますか？(Y/N)", endOfInput.Output);
+        Assert.Empty(endOfInput.Images);
+
         var yes = Run.Start(Make, ["JAN", "4901234567890"], "x\nY\n");
         Assert.Equal(2, yes.Output.Split("(Y/N)").Length - 1);
         Assert.Equal(["4901234567890.jpg"], yes.Images);

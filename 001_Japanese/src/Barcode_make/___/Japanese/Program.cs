@@ -458,7 +458,7 @@ internal class Program
 										{
 											Console.WriteLine("入力されたバーコードはチェックデジットが一致しません\n出力しますか？(Y/N)");
 											string tmp = Console.ReadLine();
-											if (tmp == "N" || tmp == "n" || tmp == "no" || tmp == "NO")
+											if (tmp == null || tmp == "N" || tmp == "n" || tmp == "no" || tmp == "NO")
 											{
 												return;
 											}
@@ -628,7 +628,7 @@ internal class Program
 										{
 											Console.WriteLine("入力されたバーコードはチェックデジットが一致しません\n出力しますか？(Y/N)");
 											string tmp = Console.ReadLine();
-											if (tmp == "N" || tmp == "n" || tmp == "no" || tmp == "NO")
+											if (tmp == null || tmp == "N" || tmp == "n" || tmp == "no" || tmp == "NO")
 											{
 												return;
 											}
