@@ -69,7 +69,7 @@ internal class Program
 
 		string setting_path = path + @"/setting.ini";
 
-		bool isSuccess = false;
+		bool isDebug = false;
 
 
 		// setting.ini 読込
@@ -91,11 +91,11 @@ internal class Program
 					{
 						if (str_val == "true" || str_val == "TRUE")
 						{
-							isSuccess = true;
+							isDebug = true;
 						}
 						else if (str_val == "false" || str_val == "FALSE")
 						{
-							isSuccess = false;
+							isDebug = false;
 						}
 						else
 						{
@@ -366,7 +366,7 @@ internal class Program
 			return;
 		}
 
-		S_DEBUG = isSuccess;
+		S_DEBUG = isDebug;
 
 		if (args.Length > 0)
 		{
@@ -680,14 +680,14 @@ internal class Program
 								g.DrawString(Codes[13].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m - JAN13_13NUM_ROW), (float)(JAN13_NUMBER_COL));
 								g.DrawString(Codes[12].ToString() + Codes[11].ToString() + Codes[10].ToString() + Codes[9].ToString() + Codes[8].ToString() + Codes[7].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m + JAN13_LEFT_NUM_ROW), (float)JAN13_NUMBER_COL);
 
-								int l = 0b100000;
+								int parity_mask = 0b100000;
 
 								for (int i = 12; i >= 7; i--)
 								{
-									int t = P[Codes[13]] & l;
-									l = l >> 1;
+									int parity_bit = P[Codes[13]] & parity_mask;
+									parity_mask = parity_mask >> 1;
 									int pat;
-									if (t == 0)
+									if (parity_bit == 0)
 									{
 										pat = L[Codes[i]];
 									}

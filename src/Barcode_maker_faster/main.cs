@@ -13,11 +13,11 @@ namespace Barcode_maker_faster
             int[] G_code = new int[] { 0x27, 0x33, 0x1B, 0x21, 0x1D, 0x39, 0x05, 0x11, 0x09, 0x17 };
             int[] R_code = new int[] { 0x72, 0x66, 0x6C, 0x42, 0x5C, 0x4E, 0x50, 0x44, 0x48, 0x74 };
             int[] NumberSet13 = new int[] { 0x00, 0x0B, 0x0D, 0x0E, 0x13, 0x19, 0x1C, 0x15, 0x16, 0x1A };
-            string __dirname = ".\\";
+            string path = ".\\";
             var ent = System.Reflection.Assembly.GetEntryAssembly();
             if (ent != null)
-                __dirname = ent.Location;
-            __dirname = __dirname.Remove(__dirname.LastIndexOf(Path.DirectorySeparatorChar));
+                path = ent.Location;
+            path = path.Remove(path.LastIndexOf(Path.DirectorySeparatorChar));
 
             bool debug = true;
 
@@ -57,7 +57,7 @@ namespace Barcode_maker_faster
 
             //setting.iniの読み込み
 
-            string settingFilePath = __dirname + "/setting.ini";
+            string settingFilePath = path + "/setting.ini";
             if (File.Exists(settingFilePath))
             {
                 IEnumerable<string> TextLines = File.ReadLines(settingFilePath);
@@ -81,7 +81,7 @@ namespace Barcode_maker_faster
                             else
                             {
                                 Console.WriteLine("setting.iniファイルの内容が不正です:DEBUG");
-                                Struct_WriteLineAndExit();
+                                debug_write();
                                 return;
                             }
                         }
@@ -99,7 +99,7 @@ namespace Barcode_maker_faster
                             else
                             {
                                 Console.WriteLine("setting.iniファイルの内容が不正です:CD_CHECK");
-                                Struct_WriteLineAndExit();
+                                debug_write();
                                 return;
                             }
                         }
@@ -117,49 +117,49 @@ namespace Barcode_maker_faster
                         if (spTXT[0] == "JAN8_FONT_SIZE" && !int.TryParse(spTXT[1], out jan8_font_size))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_FONT_SIZE");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_PIXEL" && !int.TryParse(spTXT[1], out jan8_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_COL_PIXEL" && !int.TryParse(spTXT[1], out jan8_col_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_COL_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_GUARD_PIXEL" && !int.TryParse(spTXT[1], out jan8_guard_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_GUARD_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_BAR_PIXEL" && !int.TryParse(spTXT[1], out jan8_bar_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_BAR_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_TOP_PIXEL" && !int.TryParse(spTXT[1], out jan8_top_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_TOP_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_NUMBER_COL" && !int.TryParse(spTXT[1], out jan8_number_col))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_NUMBER_COL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_ADJ_MOD" && !int.TryParse(spTXT[1], out jan8_adj_mod))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_ADJ_MOD");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
 
@@ -173,80 +173,80 @@ namespace Barcode_maker_faster
                         if (spTXT[0] == "JAN13_FONT_SIZE" && !int.TryParse(spTXT[1], out jan13_font_size))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_FONT_SIZE");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_PIXEL" && !int.TryParse(spTXT[1], out jan13_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_COL_PIXEL" && !int.TryParse(spTXT[1], out jan13_col_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_COL_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_GUARD_PIXEL" && !int.TryParse(spTXT[1], out jan13_guard_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_GUARD_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_BAR_PIXEL" && !int.TryParse(spTXT[1], out jan13_bar_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_BAR_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_TOP_PIXEL" && !int.TryParse(spTXT[1], out jan13_top_pixel))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_TOP_PIXEL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_NUMBER_COL" && !int.TryParse(spTXT[1], out jan13_number_col))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_NUMBER_COL");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_ADJ_MOD" && !int.TryParse(spTXT[1], out jan13_adj_mod))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_ADJ_MOD");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_13NUM_ROW" && !int.TryParse(spTXT[1], out jan13_13num_row))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_13NUM_ROW");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_LEFT_NUM_ROW" && !int.TryParse(spTXT[1], out jan13_left_num_row))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_LEFT_NUM_ROW");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN13_RIGHT_NUM_ROW" && !int.TryParse(spTXT[1], out jan13_right_num_row))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN13_RIGHT_NUM_ROW");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
 
                         if (spTXT[0] == "JAN8_LEFT_NUM_ROW" && !int.TryParse(spTXT[1], out jan8_left_num_row))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_LEFT_NUM_ROW");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
                         if (spTXT[0] == "JAN8_RIGHT_NUM_ROW" && !int.TryParse(spTXT[1], out jan8_right_num_row))
                         {
                             Console.WriteLine("setting.iniファイルの内容が不正です:JAN8_RIGHT_NUM_ROW");
-                            Struct_WriteLineAndExit();
+                            debug_write();
                             return;
                         }
 
@@ -256,7 +256,7 @@ namespace Barcode_maker_faster
             else
             {
                 Console.WriteLine("setting.iniが見つかりません");
-                Struct_WriteLineAndExit();
+                debug_write();
                 return;
             }
 
@@ -290,13 +290,13 @@ namespace Barcode_maker_faster
                             if (!long.TryParse(args[1], out long start_num))
                             {
                                 Console.WriteLine("入力された値が数字ではないか、long型に収まりません");
-                                Struct_WriteLineAndExit();
+                                debug_write();
                                 return;
                             }
                             if (!long.TryParse(args[2], out long end_num))
                             {
                                 Console.WriteLine("入力された値が数字ではないか、long型に収まりません");
-                                Struct_WriteLineAndExit();
+                                debug_write();
                                 return;
                             }
                             int beforeInputCodeLength = args[1].Length;
@@ -346,7 +346,7 @@ namespace Barcode_maker_faster
                                                 if (InputCodeArray[14] > 0 || beforeInputCodeLength > 13)
                                                 {
                                                     Console.WriteLine("数字エラー:14桁以上あります");
-                                                    Struct_WriteLineAndExit();
+                                                    debug_write();
                                                     return;
                                                 }
 
@@ -425,13 +425,13 @@ namespace Barcode_maker_faster
 
 
                                                     //左バーの出力(4桁)
-                                                    int getNumberSTR;
+                                                    int pattern;
                                                     for (int before_left = 8; before_left >= 5; before_left--)
                                                     {
-                                                        getNumberSTR = L_code[InputCodeArray[before_left]];
+                                                        pattern = L_code[InputCodeArray[before_left]];
                                                         for (int tbit = 0x40; tbit >= 0x01; tbit = tbit >> 1)
                                                         {
-                                                            if ((getNumberSTR & tbit) != 0)
+                                                            if ((pattern & tbit) != 0)
                                                             {
                                                                 for (i = pixcel_num * j_num + 1; i <= (pixcel_num + 1) * j_num; i++)
                                                                 {
@@ -463,10 +463,10 @@ namespace Barcode_maker_faster
                                                     //右バーの出力
                                                     for (int before_right = 4; before_right >= 1; before_right--)
                                                     {
-                                                        getNumberSTR = R_code[InputCodeArray[before_right]];
+                                                        pattern = R_code[InputCodeArray[before_right]];
                                                         for (int tbit = 0x40; tbit >= 0x01; tbit = tbit >> 1)
                                                         {
-                                                            if ((getNumberSTR & tbit) != 0)
+                                                            if ((pattern & tbit) != 0)
                                                             {
                                                                 for (i = pixcel_num * j_num + 1; i <= (pixcel_num + 1) * j_num; i++)
                                                                 {
@@ -493,26 +493,26 @@ namespace Barcode_maker_faster
                                                     }
 
 
-                                                    if (!Directory.Exists(__dirname + "/save"))
+                                                    if (!Directory.Exists(path + "/save"))
                                                     {
-                                                        Directory.CreateDirectory(__dirname + "/save");
+                                                        Directory.CreateDirectory(path + "/save");
                                                     }
                                                     if (img_format == "JPEG")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                                                     }
                                                     else if (img_format == "PNG")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
                                                     }
                                                     else if (img_format == "BMP")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                                                     }
                                                     else
                                                     {
                                                         Console.WriteLine("指定されたフォーマットが不明です。\nこのソフトではJPEG/PNG/BMPのみ使用可能です");
-                                                        Struct_WriteLineAndExit();
+                                                        debug_write();
                                                         return;
                                                     }
 
@@ -597,25 +597,25 @@ namespace Barcode_maker_faster
 
 
                                                     //左バーの出力(6桁)
-                                                    int getNumberSTR;
-                                                    int bit1;
-                                                    int bit2 = 0x20;
+                                                    int pattern;
+                                                    int parityBit;
+                                                    int parityMask = 0x20;
                                                     for (int before_left = 12; before_left >= 7; before_left--)
                                                     {
-                                                        bit1 = NumberSet13[InputCodeArray[13]] & bit2;
-                                                        bit2 = bit2 >> 1;
-                                                        if (bit1 == 0x00)
+                                                        parityBit = NumberSet13[InputCodeArray[13]] & parityMask;
+                                                        parityMask = parityMask >> 1;
+                                                        if (parityBit == 0x00)
                                                         {
 
-                                                            getNumberSTR = L_code[InputCodeArray[before_left]];
+                                                            pattern = L_code[InputCodeArray[before_left]];
                                                         }
                                                         else
                                                         {
-                                                            getNumberSTR = G_code[InputCodeArray[before_left]];
+                                                            pattern = G_code[InputCodeArray[before_left]];
                                                         }
                                                         for (int tbit = 0x40; tbit >= 0x01; tbit = tbit >> 1)
                                                         {
-                                                            if ((getNumberSTR & tbit) != 0)
+                                                            if ((pattern & tbit) != 0)
                                                             {
                                                                 for (i = pixcel_num * j_num + 1; i <= (pixcel_num + 1) * j_num; i++)
                                                                 {
@@ -647,10 +647,10 @@ namespace Barcode_maker_faster
                                                     //右バーの出力
                                                     for (int before_right = 6; before_right >= 1; before_right--)
                                                     {
-                                                        getNumberSTR = R_code[InputCodeArray[before_right]];
+                                                        pattern = R_code[InputCodeArray[before_right]];
                                                         for (int tbit = 0x40; tbit >= 0x01; tbit = tbit >> 1)
                                                         {
-                                                            if ((getNumberSTR & tbit) != 0)
+                                                            if ((pattern & tbit) != 0)
                                                             {
                                                                 for (i = pixcel_num * j_num + 1; i <= (pixcel_num + 1) * j_num; i++)
                                                                 {
@@ -677,26 +677,26 @@ namespace Barcode_maker_faster
                                                     }
 
 
-                                                    if (!Directory.Exists(__dirname + "/save"))
+                                                    if (!Directory.Exists(path + "/save"))
                                                     {
-                                                        Directory.CreateDirectory(__dirname + "/save");
+                                                        Directory.CreateDirectory(path + "/save");
                                                     }
                                                     if (img_format == "JPEG")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
                                                     }
                                                     else if (img_format == "PNG")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
                                                     }
                                                     else if (img_format == "BMP")
                                                     {
-                                                        barcode.Save(__dirname + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                                                        barcode.Save(path + "/save/" + GetCode.ToString() + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                                                     }
                                                     else
                                                     {
                                                         Console.WriteLine("指定されたフォーマットが不明です。\nこのソフトではJPEG/PNG/BMPのみ使用可能です");
-                                                        Struct_WriteLineAndExit();
+                                                        debug_write();
                                                         return;
                                                     }
 
@@ -720,7 +720,7 @@ namespace Barcode_maker_faster
 
                                         default:
                                             Console.WriteLine("JANコードは8桁または13桁です\n7・8・12・13桁を入力して下さい");
-                                            Struct_WriteLineAndExit();
+                                            debug_write();
                                             break;
                                     }
 
@@ -728,20 +728,20 @@ namespace Barcode_maker_faster
 
                                 default:
                                     Console.WriteLine("JANコードは8桁または13桁です\n7・8・12・13桁を入力して下さい");
-                                    Struct_WriteLineAndExit();
+                                    debug_write();
                                     break;
                             }
                         }
                         else
                         {
                             Console.WriteLine("入力された引数は正しくありません");
-                            Struct_WriteLineAndExit();                            
+                            debug_write();                            
                         }
                         break;
 
                     default:
                         Console.WriteLine("引数が異常です");
-                        Struct_WriteLineAndExit();
+                        debug_write();
 
                         break;
                 }
@@ -756,7 +756,7 @@ namespace Barcode_maker_faster
 
             return;
 
-            void Struct_WriteLineAndExit()
+            void debug_write()
             {
                 if (debug)
                 {
