@@ -505,7 +505,7 @@ internal class Program
 								}
 
 								int g_col = 15;
-								g.DrawString(Codes[8].ToString() + Codes[7].ToString() + Codes[6].ToString() + Codes[5].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m + JAN8_LEFT_NUM_ROW), (float)JAN8_NUMBER_COL);
+								g.DrawString(Codes[8].ToString() + Codes[7].ToString() + Codes[6].ToString() + Codes[5].ToString(), sf, System.Drawing.Brushes.Black, g_col * m + JAN8_LEFT_NUM_ROW, JAN8_NUMBER_COL);
 
 								for (int i = 8; i >= 5; i--)
 								{
@@ -542,7 +542,7 @@ internal class Program
 									g_col += 1;
 								}
 
-								g.DrawString(Codes[4].ToString() + Codes[3].ToString() + Codes[2].ToString() + Codes[1].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m + JAN8_RIGHT_NUM_ROW), (float)JAN8_NUMBER_COL);
+								g.DrawString(Codes[4].ToString() + Codes[3].ToString() + Codes[2].ToString() + Codes[1].ToString(), sf, System.Drawing.Brushes.Black, g_col * m + JAN8_RIGHT_NUM_ROW, JAN8_NUMBER_COL);
 								for (int i = 4; i >= 1; i--)
 								{
 									int pat = R[Codes[i]];
@@ -677,8 +677,8 @@ internal class Program
 
 								int g_col = 15;
 
-								g.DrawString(Codes[13].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m - JAN13_13NUM_ROW), (float)(JAN13_NUMBER_COL));
-								g.DrawString(Codes[12].ToString() + Codes[11].ToString() + Codes[10].ToString() + Codes[9].ToString() + Codes[8].ToString() + Codes[7].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m + JAN13_LEFT_NUM_ROW), (float)JAN13_NUMBER_COL);
+								g.DrawString(Codes[13].ToString(), sf, System.Drawing.Brushes.Black, g_col * m - JAN13_13NUM_ROW, JAN13_NUMBER_COL);
+								g.DrawString(Codes[12].ToString() + Codes[11].ToString() + Codes[10].ToString() + Codes[9].ToString() + Codes[8].ToString() + Codes[7].ToString(), sf, System.Drawing.Brushes.Black, g_col * m + JAN13_LEFT_NUM_ROW, JAN13_NUMBER_COL);
 
 								int parity_mask = 0b100000;
 
@@ -733,7 +733,7 @@ internal class Program
 
 								//6~1桁の書き込み
 
-								g.DrawString(Codes[6].ToString() + Codes[5].ToString() + Codes[4].ToString() + Codes[3].ToString() + Codes[2].ToString() + Codes[1].ToString(), sf, System.Drawing.Brushes.Black, (float)(g_col * m + JAN13_RIGHT_NUM_ROW), (float)JAN13_NUMBER_COL);
+								g.DrawString(Codes[6].ToString() + Codes[5].ToString() + Codes[4].ToString() + Codes[3].ToString() + Codes[2].ToString() + Codes[1].ToString(), sf, System.Drawing.Brushes.Black, g_col * m + JAN13_RIGHT_NUM_ROW, JAN13_NUMBER_COL);
 								for (int i = 6; i >= 1; i--)
 								{
 									int pat = R[Codes[i]];

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 
@@ -27,10 +26,10 @@ namespace Barcode_maker_faster
 
             string jan8_font = "OCRB";
             int jan8_font_size = 60;
-            int jan8_col_pixel = 100 * 4;
-            int jan8_guard_pixel = 50 * 7;
+            int jan8_col_pixel = 400;
+            int jan8_guard_pixel = 350;
             int jan8_bar_pixel = 330;
-            int jan8_top_pixel = 2 * 10;
+            int jan8_top_pixel = 20;
             int jan8_number_col = 340;
             int jan8_adj_mod = 92;
 
@@ -41,10 +40,10 @@ namespace Barcode_maker_faster
 
             string jan13_font = "OCRB";
             int jan13_font_size = 60;
-            int jan13_col_pixel = 100 * 4;
+            int jan13_col_pixel = 400;
             int jan13_guard_pixel = 350;
             int jan13_bar_pixel = 330;
-            int jan13_top_pixel = 2 * 10;
+            int jan13_top_pixel = 20;
             int jan13_number_col = 340;
             int jan13_adj_mod = 116;
             int jan13_13num_row = 100;
@@ -60,9 +59,7 @@ namespace Barcode_maker_faster
             string settingFilePath = path + "/setting.ini";
             if (File.Exists(settingFilePath))
             {
-                IEnumerable<string> TextLines = File.ReadLines(settingFilePath);
-
-                foreach (string text in TextLines)
+                foreach (string text in File.ReadLines(settingFilePath))
                 {
                     string cmpText = text.Replace(" ", "");
                     if (!(cmpText.StartsWith(";") || cmpText == ""))
@@ -351,8 +348,8 @@ namespace Barcode_maker_faster
                                                 }
 
                                                 //チェックデジットの計算
-                                                checkSum = (((int)InputCodeArray[12] + (int)InputCodeArray[10] + (int)InputCodeArray[8] + (int)InputCodeArray[6] + (int)InputCodeArray[4] + (int)InputCodeArray[2]) * 3);
-                                                checkSum = checkSum + ((int)InputCodeArray[13] + (int)InputCodeArray[11] + (int)InputCodeArray[9] + (int)InputCodeArray[7] + (int)InputCodeArray[5] + (int)InputCodeArray[3]);
+                                                checkSum = (int)((InputCodeArray[12] + InputCodeArray[10] + InputCodeArray[8] + InputCodeArray[6] + InputCodeArray[4] + InputCodeArray[2]) * 3);
+                                                checkSum = checkSum + (int)(InputCodeArray[13] + InputCodeArray[11] + InputCodeArray[9] + InputCodeArray[7] + InputCodeArray[5] + InputCodeArray[3]);
                                                 checkSum %= 10;
                                                 checkSum = 10 - checkSum;
                                                 checkSum %= 10;
